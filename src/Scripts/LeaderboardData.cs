@@ -209,22 +209,8 @@ public class LeaderboardData : MonoBehaviour
 
 	}
 
-	void SetGridSize()
+	void SetGridSize(int m_max)
 	{
-		int m_max = 0; 
-		if(GameManager._obj.WICKETS_SELECTED==1)
-		{
-			m_max = m_LeaderboardData_1.Count;	
-		}
-		else if(GameManager._obj.WICKETS_SELECTED==3)
-		{
-			m_max = m_LeaderboardData_3.Count;	
-		}
-		else if(GameManager._obj.WICKETS_SELECTED==5)
-		{
-			m_max = m_LeaderboardData_5.Count;	
-		}
-		
 		for(int i=0;i < m_max;i++)
 		{
 			if(LeaderboardStripArray.Count < m_max)
@@ -325,7 +311,7 @@ public class LeaderboardData : MonoBehaviour
 	public void SetLeaderboardData(List<SetLeaderboradData> m_LeaderboardData, int level)
 	{
 	
-		SetGridSize();
+		SetGridSize(m_LeaderboardData.Count);
 		Debug.Log("==================================XXXXXXXXXXXXXx========================== "+lb_type);
 			
 		for (int i = 0; i < m_LeaderboardData.Count; i++) 

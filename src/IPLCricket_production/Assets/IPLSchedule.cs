@@ -29,7 +29,7 @@ public class IPLSchedule : MonoBehaviour
         }
         SoundManagaer._obj.soundHandler = soundContainer;
         SoundManagaer._obj.toggleSoundButton();
-        if (ThirdParties.i.iplScheduleList.Count > 0 && ThirdParties.i.IsInternetAvailable())
+        if (ThirdParties.i.iplScheduleList.Count > 0)
         {
             InitGrid();
         }

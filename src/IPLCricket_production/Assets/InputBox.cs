@@ -40,7 +40,7 @@ public class InputBox : MonoBehaviour {
 
     }
     
-    void ShowUserName(String name)
+    public void ShowUserName(String name)
     {
         if (Application.loadedLevelName == "IntroScene")
         {

@@ -101,6 +101,7 @@ public class RegesterUserScreen : MonoBehaviour
 			}
 			EditButn.SetActive (true);
 			WelcomeText.SetActive (true);
+			GetComponentInChildren<InputBox> ().ShowUserName (PlayerPrefs.GetString ("m_pname"));
 		}
 	}
 
@@ -119,12 +120,12 @@ public class RegesterUserScreen : MonoBehaviour
 	}
 	public void HideEnterNameBg()
 	{
-		GameManager._obj.m_isEnterNameOn = false;
+		GameManager._obj.b_editName = false;
 		HideEnterNameBg_DJ ();
 	}
 	public void EditName()
 	{
-		GameManager._obj.m_isEnterNameOn = true;
+		GameManager._obj.b_editName = true;
 		ShowEnterNameBg_DJ ();
 	}
 
