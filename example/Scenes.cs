@@ -21,7 +21,7 @@ public static class Scenes
         Host.Build(Persistent);
         Host.AddScene("IntroScene", IntroScene);
         Host.AddScene("TeamSelection", TeamSelection);
-        Host.AddScene("MatchSelection", () => Handler(null));
+        Host.AddScene("MatchSelection", () => Handler());
         foreach (var team in Teams) Host.AddScene(team, PlayScene);
         Host.AddScene("GameOverScene", GameOverScene);
         Host.AddScene("IPLSchedule", Schedule);
@@ -74,8 +74,18 @@ public static class Scenes
         return button;
     }
 
-    static void Handler(GameObject moreGamesView) =>
-        Obj("ButtonHandler").AddComponent<ButtonHandler>().moreGamesView = moreGamesView ?? Obj("MoreGames", null, false);
+    // The more-games view, hidden until its button opens it; MoreGamesData stays active to fill its grid.
+    static void Handler()
+    {
+        var handler = Obj("ButtonHandler").AddComponent<ButtonHandler>();
+        handler.moreGamesView = Obj("MoreGames", null, false);
+        var data = Obj("MoreGamesData").AddComponent<MoreGamesData>();
+        data.strip_parent = Obj("MoreGamesGrid", handler.moreGamesView);
+        data.m_strip = Host.Prefab(Obj("MoreGameStrip"));
+        Label("Name", data.m_strip);
+        Obj("Icon", data.m_strip).AddComponent<RawImage>();
+        Click("MoreGamesButton", null, handler.ShowScrollView);
+    }
 
     static void IntroScene()
     {
@@ -85,13 +95,7 @@ public static class Scenes
         slides.currentObj = Obj("Slide");
         slides.currentObj.AddComponent<SpriteRenderer>();
 
-        var moreGames = Obj("MoreGames");
-        var data = moreGames.AddComponent<MoreGamesData>();
-        data.strip_parent = Obj("MoreGamesGrid", moreGames);
-        data.m_strip = Host.Prefab(Obj("MoreGameStrip"));
-        Label("Name", data.m_strip);
-        Obj("Icon", data.m_strip).AddComponent<RawImage>();
-        Handler(moreGames);
+        Handler();
 
         var welcome = Label("WelcomeText", null);
         var register = Obj("EnterName").AddComponent<RegesterUserScreen>();
@@ -159,7 +163,7 @@ public static class Scenes
     {
         Obj("TeamSelection").AddComponent<TeamSelection>().soundContainer = SoundButton();
         Obj("TeamContainerNew");
-        Handler(null);
+        Handler();
     }
 
     static void PlayScene()
@@ -174,7 +178,7 @@ public static class Scenes
     {
         Obj("GameOver").AddComponent<GameOver>().soundContainer = SoundButton();
         foreach (var name in new[] { "bestScore_1", "bestScore_3", "bestScore_5" }) Label(name, null);
-        Handler(null);
+        Handler();
         Leaderboard(true);
     }
 

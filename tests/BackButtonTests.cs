@@ -11,8 +11,8 @@ public class BackButtonTests : GameTest
         Start();
         Load("GameOverScene");
         var handler = ButtonHandler._obj;
-        handler.moreGamesView.SetActive(true);
-        handler.b_isMoreGamesOn = true;
+        Run("click MoreGamesButton");
+        Assert.True(handler.moreGamesView.activeSelf);
 
         Back();
         Assert.False(handler.b_isMoreGamesOn);
@@ -65,7 +65,7 @@ public class BackButtonTests : GameTest
         Assert.False(GameManager._obj.b_isLeaderboardOn);
         Assert.Equal(new Vector2(1100f, 0f), Position("Leaderboard"));
 
-        ButtonHandler._obj.b_isMoreGamesOn = true;
+        Run("click MoreGamesButton");
         Back();
         Assert.False(Find("MoreGames").activeSelf);
 

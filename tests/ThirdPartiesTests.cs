@@ -156,14 +156,20 @@ public class ThirdPartiesTests : GameTest
     }
 
     [Fact]
-    public void MoreGamesFillTheIntroGridWithNamesAndImagesAndHideScrollViewClosesIt()
+    public void MoreGamesFillTheIntroGridOnEveryVisitTheButtonOpensItAndHideScrollViewClosesIt()
     {
         StartOnline();
+        Assert.Equal(2, Find("MoreGamesGrid").transform.childCount);
+        Load("TeamSelection");
+        Run("key escape");
+        Frames(0.1f);
         Assert.Equal(2, Find("MoreGamesGrid").transform.childCount);
         Assert.Equal("Game B", TextOf("MoreGamesGrid/1/Name"));
         Assert.Equal("b.png", Find("MoreGamesGrid/1/Icon").GetComponent<RawImage>().texture.name);
 
-        ButtonHandler._obj.b_isMoreGamesOn = true;
+        Run("click MoreGamesButton");
+        Assert.True(Find("MoreGames").activeSelf);
+        Assert.True(ButtonHandler._obj.b_isMoreGamesOn);
         ButtonHandler._obj.HideScrollView();
         Assert.False(Find("MoreGames").activeSelf);
         Assert.False(ButtonHandler._obj.b_isMoreGamesOn);

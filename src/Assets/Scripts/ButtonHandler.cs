@@ -14,6 +14,13 @@ public class ButtonHandler : MonoBehaviour {
 
 	}
 
+	public void ShowScrollView(){
+
+		moreGamesView.SetActive(true);
+		b_isMoreGamesOn=true;
+
+	}
+
 	public void HideScrollView(){
 
 		moreGamesView.SetActive(false);

@@ -18,6 +18,13 @@ public class MoreGamesData : MonoBehaviour {
 
 	}
 
+	void Start(){
+
+		InitGrid();
+		SetMoreGamesImage();
+
+	}
+
 	public void InitGrid(){
 
 		for(int i=stripArray.Count;i<ThirdParties.i.moreGamesList.Count;i++){
