@@ -22,7 +22,7 @@ public abstract class GameTest : IDisposable
         ["iplfixture2015.json"] = """{"IPL":[{"current_match":2,"match_no":1,"team1":"Kolkata","team2":"Mumbai","venue":"Kolkata","time":"8 Apr","result":"KKR won"},{"match_no":2,"team1":"Chennai","team2":"Delhi","venue":"Chennai","time":"9 Apr","result":"NA"},{"match_no":3,"team1":"Punjab","team2":"Rajasthan","venue":"Pune","time":"10 Apr","result":"NA"},{"match_no":4,"team1":"Mumbai","team2":"Chennai","venue":"Mumbai","time":"11 Apr","result":"NA"}]}""",
         ["viewresult.json"] = """{"viewresult":[{"toss":"KKR","MOM":"Gautam Gambhir","inn-1":{"score":"MI 168/3","BestBat":"Rohit Sharma","BestBowl":"Morne Morkel"},"inn-2":{"score":"KKR 170/3","BestBat":"Gautam Gambhir","BestBowl":"Harbhajan Singh"}}]}""",
         ["iplteamdetail.json"] = """{"teamdetail":[{"team":"CSK","owner":"India Cements","coach":"Stephen Fleming","captain":"MS Dhoni","best":"Champions","venue":"Chennai","squad":["MS Dhoni"]}]}""",
-        ["bn.json"] = """{"Badwords":["idiot"],"Naughtywords":["hero"]}""",
+        ["bn.json"] = """{"Badwords":["idiot"],"Naughtywords":["dog"]}""",
         ["ps.json"] = """{"result":{"success":true,"packages":[{"package_id":"com.example.superover","game_name":"Super Over"}]}}""",
         ["moregames.json"] = """{"games":[{"game_Image":"http://content.example/a.png","game_Name":"Game A"},{"game_Image":"http://content.example/b.png","game_Name":"Game B"}]}""",
         ["a.png"] = "", ["b.png"] = "",

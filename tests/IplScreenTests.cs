@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -102,7 +104,7 @@ public class IplScreenTests : GameTest
     {
         Start();
         Load("IPLTeams");
-        Run("call IPLTeams IPLTeamDetail SetTeamDetails 1");
+        Run("call IPLTeams IPLTeamDetail SetTeamDetails 0", "call IPLTeams IPLTeamDetail SetTeamDetails 1");
 
         Assert.True(Find("TeamDetail").activeSelf);
         Assert.True(ThirdParties.i.b_isTeamViewOn);
@@ -114,8 +116,14 @@ public class IplScreenTests : GameTest
         Assert.Equal("MI", Find("TeamDetail/Logo").GetComponent<Image>().sprite.name);
         Assert.Equal("KKR won by 7 wickets", TextOf("Fixtures/0/Result"));
         Assert.Equal("Wankhede Stadium, Mumbai", TextOf("Fixtures/1/Venue"));
+        Assert.True(Find("Fixtures/1/Venue").activeSelf);
+        Assert.False(Find("Fixtures/1/Result").activeSelf);
         Assert.Equal("12", TextOf("Fixtures/3/MatchNo"));
         Assert.Equal("CSK", Logo("Fixtures/3/Team2"));
+
+        Run("call IPLTeams IPLTeamDetail SetTeamDetails 2");
+        Assert.Equal("", TextOf("Squad/Player6"));
+        Assert.False(Find("Fixtures/3").activeSelf);
     }
 
     [Fact]
@@ -128,5 +136,20 @@ public class IplScreenTests : GameTest
         Assert.Equal("Owner: India Cements", TextOf("TeamDetail/Owner"));
         Assert.Equal("MS Dhoni", TextOf("Squad/Player1"));
         Assert.Equal("CSK", Logo("Fixtures/0/Team1"));
+    }
+
+    [Fact]
+    public void TeamOpenedWhileTheDownloadIsPendingIsNotLoadedTwice()
+    {
+        StartOnline();
+        Application.LoadLevel("IPLTeams");
+        var detail = Find("IPLTeams").GetComponent<IPLTeamDetail>();
+        var download = typeof(IPLTeamDetail).GetMethod("LoadTeamDetails", BindingFlags.NonPublic | BindingFlags.Instance);
+        detail.StartCoroutine((IEnumerator)download.Invoke(detail, null));
+        detail.SetTeamDetails(0);
+        Frames(0.5f);
+
+        Assert.Equal(8, ThirdParties.i.iplTeamDetailList.Count);
+        Assert.Equal(6, ThirdParties.i.Team_CSK.Count);
     }
 }

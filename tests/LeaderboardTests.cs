@@ -66,6 +66,9 @@ public class LeaderboardTests : GameTest
         Assert.Equal("Amy", TextOf("LeaderboardGrid/LeaderboardStrip(Clone)/Name"));
         Assert.Equal("2", TextOf("YourRank/Rank"));
 
+        Run("click Daily");
+        Assert.False(Find("LeaderboardGrid").transform.GetChild(1).gameObject.activeSelf);
+
         Run("click Leaderboard/Buttons/Close");
         Assert.Equal(new Vector2(1100f, 0f), Position("Leaderboard"));
         Assert.False(GameManager._obj.b_isLeaderboardOn);

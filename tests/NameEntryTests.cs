@@ -19,8 +19,8 @@ public class NameEntryTests : GameTest
         Run("type NameInput bob the idiot", "click Continue");
         Frames(0.3f);
 
-        Assert.Equal("bob the hero", PlayerPrefs.GetString("m_pname"));
-        Assert.Equal("Welcome Bob The Hero", TextOf("WelcomeText"));
+        Assert.Equal("bob the dog", PlayerPrefs.GetString("m_pname"));
+        Assert.Equal("Welcome Bob The Dog", TextOf("WelcomeText"));
         Assert.Equal(new Vector2(10000f, 10000f), Position("EnterName"));
         Assert.Equal(1, PlayerPrefs.GetInt("P_REGISTEREDUSER"));
         Assert.NotEqual(string.Empty, PlayerPrefs.GetString("m_did"));
@@ -60,7 +60,7 @@ public class NameEntryTests : GameTest
         Start();
         Assert.Equal("rap player", Continue("crap player"));
         Assert.Equal("???", Continue("   bob"));
-        Assert.Equal("  bob", Continue("  bob"));
+        Assert.Equal("bob", Continue("  bob"));
         Continue("sachin ramesh tendulkar");
         Assert.Equal("Welcome Sachin Ramesh T...", TextOf("WelcomeText"));
     }

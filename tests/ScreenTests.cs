@@ -100,14 +100,14 @@ public class ScreenTests : GameTest
         Assert.Equal(4f, slide.transform.position.x, 3);
         Assert.Equal(1.78f, slide.transform.localScale.x, 3);
 
-        Frames(5.4f);
-        Assert.Equal("Slide3", slide.GetComponent<SpriteRenderer>().sprite.name);
+        Frames(5.3f);
+        Assert.Equal("Slide2", slide.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(0f, slide.transform.position.x, 3);
 
-        Frames(0.8f);
+        Frames(0.4f);
         Assert.InRange(slide.transform.position.x, 0.1f, 2.9f);
         Frames(1.2f);
-        Assert.Equal("Slide1", slide.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Slide3", slide.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(0f, slide.transform.position.x, 3);
     }
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -135,6 +136,24 @@ public class ThirdPartiesTests : GameTest
         Assert.Equal("LB1", settings.leaderboardID_1);
         Assert.Equal("Super Over", settings.yoyoGamesList[0].game_Name);
         Assert.True(settings.b_isNewVersionAvailable);
+    }
+
+    [Fact]
+    public void TheAppVersionIsReadInAnyLocaleAndWithThreeParts()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Application.version = "1.0.2";
+        try
+        {
+            StartOnline();
+            Assert.True(ThirdParties.i.b_isNewVersionAvailable);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+            Application.version = "1.0";
+        }
     }
 
     [Fact]

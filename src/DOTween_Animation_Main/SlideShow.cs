@@ -9,7 +9,7 @@ public class SlideShow : MonoBehaviour
     private int max;
     public GameObject currentObj;
     private GameObject nextObj;
-    private bool b_playForward = true;
+    private bool b_playForward;
 	private bool b_delay;
 
 

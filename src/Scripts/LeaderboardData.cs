@@ -222,6 +222,11 @@ public class LeaderboardData : MonoBehaviour
 			}
 		}
 		
+		for(int i=0;i < LeaderboardStripArray.Count;i++)
+		{
+			LeaderboardStripArray[i].SetActive(i < m_max);
+		}
+
 		RectTransform m_rect = transform.GetComponent<RectTransform>();
 		if(m_max > 10)
 		{
@@ -437,7 +442,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("uid", m_uID);
 		jsonString.AddField("pName", m_userName);
 		Debug.Log(filterStr+"jsonString--------register  : "+jsonString.ToString());
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
 		WWW request = new WWW(link_register_user,pData);
 		yield return request;
 		if(request.error != null)
@@ -495,7 +500,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("daily", "1");
 		jsonString.AddField("level", level);
 		Debug.Log (filterStr+"  SubmitScoreDaily jsonString: " + jsonString);
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
 		WWW request = new WWW(link_update_score,pData);
 		yield return request;
 		if(request.error != null)
@@ -528,7 +533,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("level", GameManager._obj.WICKETS_SELECTED);
 
 		Debug.Log (filterStr+"  link_update_score jsonString: " + jsonString);
-		byte[] pData = Encoding.ASCII.GetBytes (jsonString.ToString ().ToCharArray ());
+		byte[] pData = Encoding.UTF8.GetBytes (jsonString.ToString ().ToCharArray ());
 		
 		WWW request = new WWW (link_update_score,pData); 
 		yield return request; 
@@ -571,7 +576,7 @@ public class LeaderboardData : MonoBehaviour
 		jsonString.AddField("dId", m_dId);
 		jsonString.AddField("level", Level);
 		Debug.Log (filterStr+"   link_get_leaderboard jsonString: " + jsonString);
-		byte[] pData = Encoding.ASCII.GetBytes(jsonString.ToString().ToCharArray());
+		byte[] pData = Encoding.UTF8.GetBytes(jsonString.ToString().ToCharArray());
 		WWW request = new WWW(link_get_leaderboard,pData);
 		yield return request;
 		GameManager._obj.HidePreloader();

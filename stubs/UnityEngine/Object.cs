@@ -168,6 +168,8 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) =>
             Host.invokes.Add((this, methodName, Time.time + time));
 
+        public void CancelInvoke(string methodName) => Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Host.Step(this, routine);

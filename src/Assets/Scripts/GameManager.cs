@@ -376,6 +376,7 @@ public class GameManager : MonoBehaviour {
 		
 		EtceteraAndroid.hideProgressDialog();
 		EtceteraAndroid.showProgressDialog(_title, msg);
+		CancelInvoke("HidePreloader");
 		Invoke("HidePreloader",15f);
 
 

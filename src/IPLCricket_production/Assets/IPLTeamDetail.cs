@@ -119,6 +119,8 @@ public class IPLTeamDetail : MonoBehaviour
 
         WWW _www = new WWW("http://content.example/mobilegames/mobile_game_content/iplcricket/jsons/iplteamdetail.json");
         yield return _www;
+        if (ThirdParties.i.iplTeamDetailList.Count > 0) // the offline details were loaded while this download was pending
+            yield break;
         if (_www.error != null)
         {
             Debug.Log("Load Team Details  Error :  " + _www.error.ToString());
@@ -249,9 +251,9 @@ public class IPLTeamDetail : MonoBehaviour
             team_name = "Kolkata";
         }
 
-        for (int i = 0; i < playersList.Count;i++)
+        for (int i = 0; i < playerNames.Length;i++)
         {
-            playerNames[i].text = playersList[i];
+            playerNames[i].text = i < playersList.Count ? playersList[i] : string.Empty;
         }
 
         Image[] nam = TeamLogo.GetComponentsInChildren<Image>();
@@ -290,6 +292,7 @@ public class IPLTeamDetail : MonoBehaviour
         {
             GameObject newGameObject = fixturesParent.transform.GetChild(i).gameObject;
             newGameObject.name = i.ToString();
+            newGameObject.SetActive(true);
 
             if (teamSchedule[i].team1.Contains("Chennai"))
                 spr_team1 = teamLogoList[0];
@@ -343,6 +346,9 @@ public class IPLTeamDetail : MonoBehaviour
 
             if (teamSchedule[i].result == "NA")
             {
+                newGameObject.transform.GetChild(3).gameObject.SetActive(true);
+                newGameObject.transform.GetChild(4).gameObject.SetActive(true);
+                newGameObject.transform.GetChild(5).gameObject.SetActive(false);
                 newGameObject.transform.GetChild(3).transform.GetComponent<Text>().text = teamSchedule[i].venue;
 
                 newGameObject.transform.GetChild(4).transform.GetComponent<Text>().text = teamSchedule[i].time;
@@ -357,6 +363,10 @@ public class IPLTeamDetail : MonoBehaviour
             }
 
             newGameObject.transform.GetChild(7).gameObject.GetComponent<Text>().text = teamSchedule[i].match_no.ToString();
+        }
+        for (int i = teamSchedule.Count; i < fixturesParent.transform.childCount; i++)
+        {
+            fixturesParent.transform.GetChild(i).gameObject.SetActive(false);
         }
     }
 }

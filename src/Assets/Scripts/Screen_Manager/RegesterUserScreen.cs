@@ -77,7 +77,7 @@ public class RegesterUserScreen : MonoBehaviour
 					}
 				
 
-					if (addNaughtyWords.IndexOf ((string)jd ["Naughtywords"] [k]) == -1) {
+					if (addNaughtyWords.Count < BadWords.Count) {
 						addNaughtyWords.Add ((string)jd ["Naughtywords"] [k]);
 					}
 				}
@@ -152,7 +152,7 @@ public class RegesterUserScreen : MonoBehaviour
 				for (int t = 0; t < str.Length; t++) {
 					if (str [t] == ' ' || str [t] == '\t') {
 						space++;
-						str.Remove (t);
+						str = str.Remove (t--, 1);
 							Debug.Log ("*************Spacecccc****************** :  " + space);
 					} else
 						break;
@@ -172,7 +172,7 @@ public class RegesterUserScreen : MonoBehaviour
 		{
 			if (str [t] == ' ' || str [t] == '\t') {
 				space1++;
-				str.Remove (t);
+				str = str.Remove (t--, 1);
 				Debug.Log ("*************Spacecccc****************** :  " + space1);
 			} else
 				break;
@@ -245,7 +245,7 @@ public class RegesterUserScreen : MonoBehaviour
 		
 		Debug.Log(filterStr+"  SubmitScoreDaily jsonString: " + jsonString);
 		
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes(jsonString.ToString());
 		WWW request = new WWW(link_update_score, pData);
 		yield return request;
 		
@@ -263,7 +263,7 @@ public class RegesterUserScreen : MonoBehaviour
 	IEnumerator SubmitScore(int level)
 	{
 
-		string m_hash_key = GetHashKey(GameManager._obj.GAME_SCORE_NEW, PlayerPrefs.GetString("m_key"));
+		string m_hash_key = GetHashKey(0, PlayerPrefs.GetString("m_key"));
 		string m_did = PlayerPrefs.GetString ("m_did");
 		string m_name = PlayerPrefs.GetString("m_pname");
 		string m_score = "0";
@@ -282,7 +282,7 @@ public class RegesterUserScreen : MonoBehaviour
 
 		Debug.Log (filterStr+"  link_update_score jsonString: " + jsonString);
 		
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes(jsonString.ToString());
 		WWW request = new WWW(link_update_score, pData);
 		yield return request;
 
@@ -311,7 +311,7 @@ public class RegesterUserScreen : MonoBehaviour
 
 		Debug.Log (filterStr+"jsonString--------register  : " + jsonString.ToString());
 
-		byte[] pData = System.Text.Encoding.ASCII.GetBytes(jsonString.ToString());
+		byte[] pData = System.Text.Encoding.UTF8.GetBytes(jsonString.ToString());
 		WWW request = new WWW(link_register_user, pData);
 		yield return request;
 
