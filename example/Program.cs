@@ -53,7 +53,8 @@ objects are named by name or by path (Leaderboard/Buttons/Close)";
 
     public static void Run(string line)
     {
-        var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
+        var matches = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)");
+        var words = matches.Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
         switch (words[0])
         {
             case "load": Application.LoadLevel(words[1]); break;
@@ -65,7 +66,7 @@ objects are named by name or by path (Leaderboard/Buttons/Close)";
             case "show": Show(); break;
             case "type":
                 var field = Find(words[1]).GetComponent<InputField>();
-                field.text = line.Substring(line.IndexOf(words[1], 4) + words[1].Length).Trim();
+                field.text = line.Substring(matches[1].Index + matches[1].Length).Trim();
                 if (Scenes.OnEdit.TryGetValue(field, out var onEdit)) onEdit();
                 break;
             case "call":

@@ -111,6 +111,7 @@ public static class Scenes
         box.continueButn = Click("Continue", register.gameObject, register.ContinueGame, false).gameObject;
         box.requiredText = Label("Required", register.gameObject, "Minimum 3 letters required").gameObject;
         box.welcometext = welcome;
+        foreach (var gone in OnEdit.Keys.Where(f => !f).ToList()) OnEdit.Remove(gone);
         OnEdit[field] = () => box.onClickedInputBox(field);
         Click("Close", register.gameObject, register.HideEnterNameBg);
 
