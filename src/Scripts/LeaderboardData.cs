@@ -452,7 +452,7 @@ public class LeaderboardData : MonoBehaviour
 		else
 		{
 			Debug.Log (filterStr+"******************registration success*******************");
-			var jd = (JSONNode) JSON.Parse (request.text);
+			var jd = JSON.Parse (request.text);
 			bool M_CHECK = jd["result"].AsBool;
 			if(M_CHECK)
 			{
@@ -603,7 +603,7 @@ public class LeaderboardData : MonoBehaviour
 			}
 
 			Debug.Log(filterStr+"    ******************get_leaderboard success*******************" + request.text.ToString());
-			var jd = (JSONNode) JSON.Parse (request.text);
+			var jd = JSON.Parse (request.text);
 			
 			bool M_CHECK = jd["result"].AsBool;
 			if(M_CHECK)

@@ -127,7 +127,7 @@ public class IPLHistory : MonoBehaviour {
 
 			int numofLessElements=ThirdParties.i.iplHistoryData.Count-4;
 
-			_scorllRect.sizeDelta=new Vector2(0f,(float)(63*numofLessElements));
+			_scorllRect.sizeDelta=new Vector2(0f,63*numofLessElements);
 
 		}
 

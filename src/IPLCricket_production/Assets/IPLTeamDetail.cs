@@ -68,12 +68,12 @@ public class IPLTeamDetail : MonoBehaviour
         {
             for (int i = 0; i < jsondatanode["teamdetail"].Count; i++)
             {
-                team = (string)jsondatanode["teamdetail"][i]["team"];
-                owner = (string)jsondatanode["teamdetail"][i]["owner"];
-                coach = (string)jsondatanode["teamdetail"][i]["coach"];
-                captain = (string)jsondatanode["teamdetail"][i]["captain"];
-                best = (string)jsondatanode["teamdetail"][i]["best"];
-                venue = (string)jsondatanode["teamdetail"][i]["venue"];
+                team = jsondatanode["teamdetail"][i]["team"];
+                owner = jsondatanode["teamdetail"][i]["owner"];
+                coach = jsondatanode["teamdetail"][i]["coach"];
+                captain = jsondatanode["teamdetail"][i]["captain"];
+                best = jsondatanode["teamdetail"][i]["best"];
+                venue = jsondatanode["teamdetail"][i]["venue"];
 
                 ThirdParties.i.iplTeamDetailList.Add
                     (new ThirdParties.IPLTeamDetail
@@ -135,12 +135,12 @@ public class IPLTeamDetail : MonoBehaviour
                 Debug.Log("11111111111111111111");
                 for (int i = 0; i < jsondatanode["teamdetail"].Count; i++)
                 {
-                    team = (string)jsondatanode["teamdetail"][i]["team"];
-                    owner = (string)jsondatanode["teamdetail"][i]["owner"];
-                    coach = (string)jsondatanode["teamdetail"][i]["coach"];
-                    captain = (string)jsondatanode["teamdetail"][i]["captain"];
-                    best = (string)jsondatanode["teamdetail"][i]["best"];
-                    venue = (string)jsondatanode["teamdetail"][i]["venue"];
+                    team = jsondatanode["teamdetail"][i]["team"];
+                    owner = jsondatanode["teamdetail"][i]["owner"];
+                    coach = jsondatanode["teamdetail"][i]["coach"];
+                    captain = jsondatanode["teamdetail"][i]["captain"];
+                    best = jsondatanode["teamdetail"][i]["best"];
+                    venue = jsondatanode["teamdetail"][i]["venue"];
 
                     ThirdParties.i.iplTeamDetailList.Add
                         (new ThirdParties.IPLTeamDetail

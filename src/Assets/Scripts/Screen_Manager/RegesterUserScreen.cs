@@ -72,13 +72,13 @@ public class RegesterUserScreen : MonoBehaviour
 	
 				for (int k = 0; k < jd ["Badwords"].Count; k++) 
 				{
-					if (BadWords.IndexOf ((string)jd ["Badwords"] [k]) == -1) {
-						BadWords.Add ((string)jd ["Badwords"] [k]);
+					if (BadWords.IndexOf (jd ["Badwords"] [k]) == -1) {
+						BadWords.Add (jd ["Badwords"] [k]);
 					}
 				
 
 					if (addNaughtyWords.Count < BadWords.Count) {
-						addNaughtyWords.Add ((string)jd ["Naughtywords"] [k]);
+						addNaughtyWords.Add (jd ["Naughtywords"] [k]);
 					}
 				}
 			}
