@@ -140,18 +140,18 @@ public class GameOver : MonoBehaviour {
 
 		int wickets_selected=GameManager._obj.WICKETS_SELECTED;
 
-		int[] starLimir=new int[5];
+		int[] starLimit=new int[5];
 
 		if (wickets_selected==1) {
 			
-			starLimir=GameManager._obj.WICKET_STAR_1;
+			starLimit=GameManager._obj.WICKET_STAR_1;
 			
 		}else if(wickets_selected==3){
 			
-			starLimir=GameManager._obj.WICKET_STAR_3;
+			starLimit=GameManager._obj.WICKET_STAR_3;
 		}else if(wickets_selected==5){
 			
-			starLimir=GameManager._obj.WICKET_STAR_5;
+			starLimit=GameManager._obj.WICKET_STAR_5;
 			
 		}
 		
@@ -161,7 +161,7 @@ public class GameOver : MonoBehaviour {
 		for (int j=0;j<5;j++) {
 			
 			
-			if(score>=starLimir[j]){
+			if(score>=starLimit[j]){
 				
 				starCount=j+1;
 				

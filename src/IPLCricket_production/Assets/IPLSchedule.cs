@@ -214,19 +214,19 @@ public class IPLSchedule : MonoBehaviour
 
                 newGameObject.transform.GetChild(6).gameObject.SetActive(true);
                 newGameObject.transform.GetChild(6).gameObject.name = i.ToString();
-                Button name = newGameObject.transform.GetChild(6).GetComponent<Button>();
-                name.onClick.AddListener(() => { MyMethod(name); });
+                Button viewButton = newGameObject.transform.GetChild(6).GetComponent<Button>();
+                viewButton.onClick.AddListener(() => { ViewResult(viewButton); });
             }
 
             newGameObject.transform.GetChild(7).gameObject.GetComponent<Text>().text = (i+1).ToString();
         }
     }
 
-    void MyMethod(Button name)
+    void ViewResult(Button viewButton)
     {
         if (ThirdParties.i.iplResultList.Count > 0)
         {
-            String theName = name.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
+            String theName = viewButton.ToString().Replace(" (UnityEngine.UI.Button)", string.Empty);
             int index = int.Parse(theName);
             resultPopup.SetActive(true);
             SetResultData(index);

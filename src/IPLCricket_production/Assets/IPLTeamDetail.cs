@@ -89,24 +89,24 @@ public class IPLTeamDetail : MonoBehaviour
 
                 if (jsondatanode["teamdetail"][i]["squad"].Count > 0)
                 {
-                    for (int cOuNt = 0; cOuNt < jsondatanode["teamdetail"][i]["squad"].Count; cOuNt++)
+                    for (int j = 0; j < jsondatanode["teamdetail"][i]["squad"].Count; j++)
                     {
                         if (team.Contains("CSK"))
-                            ThirdParties.i.Team_CSK.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_CSK.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("MI"))
-                            ThirdParties.i.Team_MI.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_MI.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("SRH"))
-                            ThirdParties.i.Team_SRH.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_SRH.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("RCB"))
-                            ThirdParties.i.Team_RCB.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_RCB.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("KXIP"))
-                            ThirdParties.i.Team_KXIP.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_KXIP.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("DD"))
-                            ThirdParties.i.Team_DD.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_DD.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("RR"))
-                            ThirdParties.i.Team_RR.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_RR.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                         else if (team.Contains("KKR"))
-                            ThirdParties.i.Team_KKR.Add(jsondatanode["teamdetail"][i]["squad"][cOuNt].Value);
+                            ThirdParties.i.Team_KKR.Add(jsondatanode["teamdetail"][i]["squad"][j].Value);
                     }
                 }
             }
@@ -256,8 +256,8 @@ public class IPLTeamDetail : MonoBehaviour
             playerNames[i].text = i < playersList.Count ? playersList[i] : string.Empty;
         }
 
-        Image[] nam = TeamLogo.GetComponentsInChildren<Image>();
-        foreach (Image logo in nam)
+        Image[] logos = TeamLogo.GetComponentsInChildren<Image>();
+        foreach (Image logo in logos)
         {
             logo.sprite = tempLogo;
         }

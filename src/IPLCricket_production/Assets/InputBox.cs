@@ -44,13 +44,13 @@ public class InputBox : MonoBehaviour {
     {
         if (Application.loadedLevelName == "IntroScene")
         {
-            string abc = FirstCharToUpper(name);
-            if (abc.Length > GameManager._obj.maxNameLength)
+            string userName = FirstCharToUpper(name);
+            if (userName.Length > GameManager._obj.maxNameLength)
             {
-                abc = abc.Remove(GameManager._obj.maxNameLength, abc.Length - GameManager._obj.maxNameLength);
-                abc = abc + "..";
+                userName = userName.Remove(GameManager._obj.maxNameLength, userName.Length - GameManager._obj.maxNameLength);
+                userName = userName + "..";
             }
-            welcometext.text = "Welcome " + abc;
+            welcometext.text = "Welcome " + userName;
         }
     }
     
