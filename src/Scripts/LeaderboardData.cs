@@ -402,9 +402,7 @@ public class LeaderboardData : MonoBehaviour
 	
 		youRank.transform.GetChild(0).gameObject.GetComponent<Text>().text = m_myRank;
 		youRank.transform.GetChild(1).gameObject.GetComponent<Text>().text = "You";
-		string s_highScore = "0";
-		s_highScore = s_score.ToString();
-		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = s_highScore;
+		youRank.transform.GetChild(2).gameObject.GetComponent<Text>().text = s_score;
 		youRank.transform.GetChild(3).gameObject.GetComponent<Text>().text = s_balls;
 
 		if(Application.loadedLevelName == "IntroScene")
@@ -417,8 +415,7 @@ public class LeaderboardData : MonoBehaviour
 	
 	string FirstCharToUpper(string input)
 	{
-		string upperString =  System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);   
-		return upperString;
+		return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 	
 	public void m_RegisterGamer()

@@ -198,11 +198,9 @@ public class IPLSchedule : MonoBehaviour
 
             if (ThirdParties.i.iplScheduleList[i].result == "NA")
             {
-                Text nr = newGameObject.transform.GetChild(3).transform.GetComponent<Text>();
-                nr.text = ThirdParties.i.iplScheduleList[i].venue;
+                newGameObject.transform.GetChild(3).transform.GetComponent<Text>().text = ThirdParties.i.iplScheduleList[i].venue;
 
-                Text ok = newGameObject.transform.GetChild(4).transform.GetComponent<Text>();
-                ok.text = ThirdParties.i.iplScheduleList[i].time;
+                newGameObject.transform.GetChild(4).transform.GetComponent<Text>().text = ThirdParties.i.iplScheduleList[i].time;
             }
             else
             {

@@ -56,8 +56,7 @@ public class InputBox : MonoBehaviour {
     
     string FirstCharToUpper(string input)
     {
-        string res = System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-        return res;
+        return System.Globalization.CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
     }
 
 }

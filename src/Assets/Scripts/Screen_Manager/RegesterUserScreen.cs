@@ -131,8 +131,7 @@ public class RegesterUserScreen : MonoBehaviour
 
 	string FirstCharToUpper(string input)
 	{
-		string retStr =  CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
-		return retStr;
+		return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(input);
 	}
 
 	public void ContinueGame()
